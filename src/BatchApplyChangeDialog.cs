@@ -89,6 +89,8 @@ namespace DP_STBL_Editor
             foreach (string stblFile in Directory.EnumerateFiles(tbStblLocation.Text, "*.stbl", SearchOption.TopDirectoryOnly))
             {
                 Dictionary<FileInputOutput.MergeType, object> dicUnmerged = FileInputOutput.LoadStblFile(stblFile);
+                // A file that is not a valid table gives no Update key and is left as it is.
+                if (!dicUnmerged.ContainsKey(FileInputOutput.MergeType.Update)) continue;
                 Dictionary<uint, string> dicScrambled = (Dictionary<uint, string>)dicUnmerged[FileInputOutput.MergeType.Update];
 
                 // create ordered keys to match unmerged keypairs

@@ -56,6 +56,9 @@ namespace DP_STBL_Editor
             mnuUseHighBit.Checked = Settings.UseHighBit;
             mnuWarnSizeErrors.Checked = Settings.WarnOnLengthError;
             this.InitializeDataGridView();
+            // The list exists from the start, so Import XML works before any table is opened. It
+            // is made after the grid's binding so that the grid stays unbound.
+            _stblDetails = new BindingList<RowDetail>();
         }
 
         private void InitializeTheme()
@@ -139,6 +142,9 @@ namespace DP_STBL_Editor
         /// </summary>
         private void MergeDataWithTable(Dictionary<FileInputOutput.MergeType, object> mergeData)
         {
+            // Commits a cell still in edit mode, which would otherwise put its old text back over
+            // the merged text when it is left.
+            this.dgvStbl.EndEdit();
             this._isLoading = true;
             Dictionary<uint, string> updateData = new Dictionary<uint, string>();
             List<uint> deleteData = new List<uint>();
@@ -264,7 +270,6 @@ namespace DP_STBL_Editor
 
                     DataGridViewRow newViewRow = new DataGridViewRow();
                     newViewRow.CreateCells(dgvStbl, String.Format("0x{0}", (newIndex + 1).ToString("X")), Tools.GetHexStringForUint32(kv.Key), kv.Value);
-                    newViewRow.Selected = false;
                     this.dgvStbl.Rows.Add(newViewRow);
                     // The new row is found again by its ID text so it can be styled. It is then
                     // selected and scrolled into view, which later rows in the same merge
@@ -308,7 +313,6 @@ namespace DP_STBL_Editor
                 });
                 DataGridViewRow viewRow = new DataGridViewRow();
                 viewRow.CreateCells(dgvStbl, String.Format("0x{0}", (loop + 1).ToString("X")), Tools.GetHexStringForUint32(kv.Key), kv.Value);
-                viewRow.Selected = false;
                 this.dgvStbl.Rows.Add(viewRow);
                 rowLoop++;
             }
@@ -716,22 +720,26 @@ namespace DP_STBL_Editor
 
         /// <summary>
         /// Also called directly with null arguments to commit a pending edit. It works on the
-        /// current cell and ignores the event arguments.
+        /// current cell, and acts only where the user changed its text: a cell that a merge or the
+        /// edit icon sets is another cell, or already holds the stored text.
         /// </summary>
         private void dgvStbl_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (this.dgvStbl.CurrentCell == null)
+            if (this.dgvStbl.CurrentCell == null || this.dgvStbl.CurrentCell.OwningColumn.Name != "TextString")
                 return;
 
             // EndEdit commits the editing control's value so that CurrentCell.Value holds the new
-            // text.
-            this.dgvStbl.EndEdit();
-            this.EnableSave(true);
-            RowDetail updateRow = this._stblDetails.Where(s => s.InstanceID == dgvStbl.CurrentRow.Cells["InstanceID"].Value.ToString()).FirstOrDefault();
-            if (updateRow != null)
-                updateRow.TextString = dgvStbl.CurrentCell.Value.ToString();
-            this.dgvStbl.CurrentCell.Style = new DataGridViewCellStyle { BackColor = Color.FromArgb(200, 255, 200), ForeColor = Color.Black };
+            // text. An event's value is committed already, and EndEdit would raise the event again
+            // under Mono, even for a cell left unchanged.
+            if (e == null)
+                this.dgvStbl.EndEdit();
             this._cellIsDirty = false;
+            RowDetail updateRow = this._stblDetails.Where(s => s.InstanceID == dgvStbl.CurrentRow.Cells["InstanceID"].Value.ToString()).FirstOrDefault();
+            if (updateRow == null || updateRow.TextString == dgvStbl.CurrentCell.Value.ToString())
+                return;
+            this.EnableSave(true);
+            updateRow.TextString = dgvStbl.CurrentCell.Value.ToString();
+            this.dgvStbl.CurrentCell.Style = new DataGridViewCellStyle { BackColor = Color.FromArgb(200, 255, 200), ForeColor = Color.Black };
         }
 
         private void dgvStbl_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)

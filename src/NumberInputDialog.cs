@@ -123,7 +123,6 @@ namespace DP_STBL_Editor
             // 
             // btnOk
             // 
-            btnOk.DialogResult = DialogResult.OK;
             btnOk.Location = new Point(116, 38);
             btnOk.Name = "btnOk";
             btnOk.Size = new Size(75, 23);

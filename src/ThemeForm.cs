@@ -19,17 +19,12 @@ namespace DP_STBL_Editor
             // initialize test DGV
             DataGridViewRow row = new DataGridViewRow();
             row.CreateCells(dgvExample, new object[] { $"0x{1:X}", "0x1111111", "Example1" });
-            // Keeps the sample rows unselected, so the preview first shows the normal cell colours
-            // rather than the highlight colours.
-            row.Selected = false;
             dgvExample.Rows.Add(row);
             row = new DataGridViewRow();
             row.CreateCells(dgvExample, new object[] { $"0x{1:X}", "0x1111111", "Example1" });
-            row.Selected = false;
             dgvExample.Rows.Add(row);
             row = new DataGridViewRow();
             row.CreateCells(dgvExample, new object[] { $"0x{1:X}", "0x1111111", "Example1" });
-            row.Selected = false;
             dgvExample.Rows.Add(row);
             // InitializeTheme runs before CurrentTheme is read, so the dialog starts from the
             // theme that is actually in effect.
