@@ -168,7 +168,7 @@ namespace DP_STBL_Editor
             Controls.Add(btnOk);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             Name = "TextInputForm";
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             Text = "Text";
             ResumeLayout(false);
             PerformLayout();
