@@ -21,6 +21,7 @@ namespace DP_STBL_Editor.Tests
             Assert.DoesNotContain(menu.Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()), i => i.Text.StartsWith("**"));
             Assert.Equal("Instance ID", Grid.Columns[1].HeaderText);
             Assert.NotNull(Field<Button>(Form, "btnFindStringNext").Image);
+            Assert.NotNull(((DataGridViewImageColumn)Grid.Columns[3]).Image);
             Assert.Equal(Settings.UseHighBit, Field<ToolStripMenuItem>(Form, "mnuUseHighBit").Checked);
             Assert.Equal(Settings.WarnOnLengthError, Field<ToolStripMenuItem>(Form, "mnuWarnSizeErrors").Checked);
         }
