@@ -455,7 +455,7 @@ namespace DP_STBL_Editor
             {
                 // Commits a pending grid edit into _stblDetails before it is read, because
                 // GetSaveDataFromGridView reads the list and not the grid cells.
-                if (this._cellIsDirty)
+                if (this._cellIsDirty || this.dgvStbl.IsCurrentCellInEditMode)
                     this.dgvStbl_CellValueChanged(null, null);
                 Dictionary<uint, string> tableData = GetSaveDataFromGridView();
                 FileInputOutput.WriteSTBLFile(_filename, tableData);
@@ -474,7 +474,7 @@ namespace DP_STBL_Editor
 
         private void mnuSaveAs_Click(object sender, EventArgs e)
         {
-            if (this._cellIsDirty)
+            if (this._cellIsDirty || this.dgvStbl.IsCurrentCellInEditMode)
                 this.dgvStbl_CellValueChanged(null, null);
             SaveAsDialog dlg = new SaveAsDialog();
 
@@ -796,7 +796,7 @@ namespace DP_STBL_Editor
 
         private void StblGridViewLeave(object sender, EventArgs e)
         {
-            if (this._cellIsDirty)
+            if (this._cellIsDirty || this.dgvStbl.IsCurrentCellInEditMode)
                 this.dgvStbl_CellValueChanged(null, null);
         }
 

@@ -41,9 +41,13 @@ namespace DP_STBL_Editor.Tests
             Open();
             SetField(Form, "_contextRow", 0);
             Click(Form, "ctxMenuDelete_Click");
+            // A text still being typed is saved too.
+            Grid.CurrentCell = Grid.Rows[2].Cells[2];
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = "Typed";
             Click(Form, "mnuSave_Click");
             var saved = FileInputOutput.LoadStblFile(Path.Combine(Dir, "S4_220557DA_00000000_0012345678ABCDEF.stbl"));
-            Assert.Equal(Table((0x2222, "World"), (0x3333, "Third row")), saved[FileInputOutput.MergeType.Update]);
+            Assert.Equal(Table((0x2222, "World"), (0x3333, "Typed")), saved[FileInputOutput.MergeType.Update]);
             Assert.Equal(2, Grid.Rows.Count);
             Assert.False(MenuEnabled("mnuSave"));
         }
