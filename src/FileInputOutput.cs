@@ -385,9 +385,9 @@ namespace DP_STBL_Editor
             }
 
             listToWrite.Add("[/Table]");
-            // Both directions use Encoding.Default, the same encoding the reverse conversion reads
-            // with.
-            File.WriteAllLines(txtFilename, listToWrite, Encoding.Default);
+            // Both directions use UTF-8, the encoding of the table's own strings, so no text is lost
+            // to the system's code page.
+            File.WriteAllLines(txtFilename, listToWrite, Encoding.UTF8);
             return true;
         }
 
@@ -402,7 +402,7 @@ namespace DP_STBL_Editor
         public static bool ConvertForumTableStructureToXml(string txtFilename, string xmlFilename)
         {
             Dictionary<uint, string> loadedData = new Dictionary<uint, string>();
-            List<string> tableData = File.ReadAllLines(txtFilename, Encoding.Default).ToList();
+            List<string> tableData = File.ReadAllLines(txtFilename, Encoding.UTF8).ToList();
             if (tableData.Count < 1)
             {   //If there wasn't any data to load...
                 MessageBox.Show(GetLocalizedText("MessageConvertTxtEmptyError"));
@@ -435,7 +435,10 @@ namespace DP_STBL_Editor
                 // Hello || Bonjour ||" gives "Bonjour". An untranslated row loads as an empty
                 // string.
                 string textString = line.Substring(secondDiv).TrimEnd(' ', '|').TrimStart();
-                loadedData.Add(instanceID, textString);
+                // A repeated InstanceID is skipped, so the first row's text is kept, as when a
+                // table is loaded.
+                if (!loadedData.ContainsKey(instanceID))
+                    loadedData.Add(instanceID, textString);
             }
 
             if (loadedData.Count < 1)

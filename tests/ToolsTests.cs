@@ -118,16 +118,17 @@ namespace DP_STBL_Editor.Tests
         [Fact]
         public void ConvertBetweenXmlAndForumTable()
         {
-            string xml = WriteXml("source.xml", "<TextStringDefinition InstanceID=\"0x0000000A\" TextString=\"Hello\" />");
+            string xml = WriteXml("source.xml", "<TextStringDefinition InstanceID=\"0x0000000A\" TextString=\"Привет\" />");
             string text = Path.Combine(Dir, "table.txt");
             Assert.True(FileInputOutput.ConvertXmlToForumTableStructure(xml, text));
-            Assert.Equal(new[] { "[Table]", "Instance ID || Text String || Translated Text String", "0x0000000A || Hello || ", "[/Table]" }, File.ReadAllLines(text));
+            Assert.Equal(new[] { "[Table]", "Instance ID || Text String || Translated Text String", "0x0000000A || Привет || ", "[/Table]" }, File.ReadAllLines(text));
 
-            // Lines outside the table and rows that are not hex IDs are left out; the third column is kept.
-            File.WriteAllLines(text, new[] { "Translated by me", "[Table]", "0x0000000A || Hello || Bonjour ||", "zz || x || y", "[/Table]" });
+            // Lines outside the table and rows that are not hex IDs are left out; the third column is kept,
+            // from the first row of a repeated ID.
+            File.WriteAllLines(text, new[] { "Translated by me", "[Table]", "0x0000000A || Hello || Здравствуйте ||", "zz || x || y", "0x0000000A || Hello || Again ||", "[/Table]" });
             string back = Path.Combine(Dir, "back.xml");
             Assert.True(FileInputOutput.ConvertForumTableStructureToXml(text, back));
-            Assert.Equal(Table((0xA, "Bonjour")), FileInputOutput.ImportFromXML(back, true)[FileInputOutput.MergeType.Update]);
+            Assert.Equal(Table((0xA, "Здравствуйте")), FileInputOutput.ImportFromXML(back, true)[FileInputOutput.MergeType.Update]);
 
             bool converted = true;
             Assert.Equal(1, Modal(() => converted = FileInputOutput.ConvertXmlToForumTableStructure(WriteXml("empty.xml", ""), text)));
