@@ -810,10 +810,10 @@ namespace DP_STBL_Editor
         {
             // Expects the "S4_220557DA_GGGGGGGG_IIIIIIIIIIIIIIII.stbl" layout: the 16-digit
             // instance starts at character 21, after "S4_" (3), the type (8), "_" (1), the group
-            // (8) and "_" (1). Names shorter than 36 characters fall back to an all-zero instance
-            // string.
+            // (8) and "_" (1). Names shorter than 37 characters, or whose 16 characters there are
+            // not hex, fall back to an all-zero instance string.
             var myFile = Path.GetFileName(fileName);
-            if (myFile.Length < 36)
+            if (myFile.Length < 37 || !ulong.TryParse(myFile.Substring(21, 16), System.Globalization.NumberStyles.AllowHexSpecifier, null, out _))
                 return "0000000000000000";
             return myFile.Substring(21, 16);
         }

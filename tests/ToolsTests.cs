@@ -51,6 +51,9 @@ namespace DP_STBL_Editor.Tests
             string name = "S4_220557DA_80000000_0700000000000ABC.stbl";
             Assert.Equal(Saved, FileInputOutput.LoadStblFile(name)[FileInputOutput.MergeType.Update]);
             Assert.Equal("0700000000000ABC", Call(Form, "GetInstanceIDFromFilename", name));
+            // A name of another layout gives no instance.
+            Assert.Equal("0000000000000000", Call(Form, "GetInstanceIDFromFilename", "S4_220557DA_00000000_0012345678.stbl"));
+            Assert.Equal("0000000000000000", Call(Form, "GetInstanceIDFromFilename", "the strings of my mod, version 2.stbl"));
 
             // An instance left at zeros saves nothing.
             Modal(() => Click(Form, "mnuSaveAs_Click"), f =>
