@@ -75,8 +75,10 @@ namespace DP_STBL_Editor
         private static void ReadLocalizationXML()
         {
             // The dictionary is created before the try, so lookups in GetLocalizedText work even
-            // when the file is missing or fails to parse.
+            // when the file is missing or fails to parse. The default theme is set there too, so
+            // SaveSettings has colours to write when the file has no Settings element.
             _messageLocalizationStrings = new Dictionary<string, Dictionary<string, string>>();
+            CurrentTheme = DefaultTheme;
 
             try
             {
@@ -110,9 +112,8 @@ namespace DP_STBL_Editor
                             WarnOnLengthError = Convert.ToBoolean(warnForLengthError.Attribute("Value").Value);
 
                         XElement uiTheme = localizationElement.Element("UITheme");
-                        // Called even when UITheme is absent, so CurrentTheme always gets the
-                        // defaults from a file that has a Settings element. Without one,
-                        // CurrentTheme keeps the struct default, with every colour null.
+                        // Called even when UITheme is absent, so CurrentTheme gets the defaults
+                        // from a file whose Settings element has none.
                         CurrentTheme = ReadTheme(uiTheme);
                         continue;
                     }
@@ -311,8 +312,6 @@ namespace DP_STBL_Editor
                     settingElement.Add(new XElement("UITheme"));
                     uiTheme = settingElement.Element("UITheme");
                 }
-                // If CurrentTheme still holds null colours, for example because the file had no
-                // Settings element, the new XAttribute throws here.
                 SetUiColor(uiTheme, "ButtonBackgroundColor", CurrentTheme.ButtonBackgroundColor);
                 SetUiColor(uiTheme, "ButtonFontColor", CurrentTheme.ButtonFontColor);
                 SetUiColor(uiTheme, "ControlsBackgroundColor", CurrentTheme.ControlsBackgroundColor);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -200,6 +201,28 @@ namespace DP_STBL_Editor.Tests
                 Assert.Equal((!before).ToString().ToLower(), SavedSetting(option.Item2));
                 Click(Form, option.Item1 + "_Click");
                 Assert.Equal(before.ToString().ToLower(), SavedSetting(option.Item2));
+            }
+
+            // A file without a Settings element, read at a fresh start, is given one.
+            string original = File.ReadAllText("Localization.data");
+            bool highBit = Settings.UseHighBit;
+            Settings.UITheme theme = Settings.CurrentTheme;
+            try
+            {
+                XDocument file = XDocument.Parse(original);
+                file.Root.Element("Settings").Remove();
+                file.Save("Localization.data");
+                typeof(Settings).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                Settings.CurrentTheme = default(Settings.UITheme);
+                using (MainForm form = new MainForm())
+                    Assert.Equal(0, Modal(() => Click(form, "mnuUseHighBit_Click")));
+                Assert.Equal((!highBit).ToString().ToLower(), SavedSetting("UseHighBit"));
+            }
+            finally
+            {
+                File.WriteAllText("Localization.data", original);
+                Settings.UseHighBit = highBit;
+                Settings.CurrentTheme = theme;
             }
         }
 
