@@ -56,9 +56,10 @@ namespace DP_STBL_Editor
         private void btnOk_Click(object sender, EventArgs e)
         {
             if (lstStbl.SelectedItems.Count < 1) return;
-            // The Tag holds the ulong instance set in Load. With nothing selected the button still
-            // returns OK and this property keeps its previous value.
+            // The Tag holds the ulong instance set in Load. With nothing selected the dialog stays
+            // open.
             SelectedStblResource = (ulong)lstStbl.SelectedItems[0].Tag;
+            DialogResult = DialogResult.OK;
         }
 
         private void ListStblDialog_Load(object sender, EventArgs e)
@@ -162,7 +163,6 @@ namespace DP_STBL_Editor
             // 
             // btnOk
             // 
-            btnOk.DialogResult = DialogResult.OK;
             btnOk.Location = new Point(255, 182);
             btnOk.Margin = new Padding(4, 4, 4, 4);
             btnOk.Name = "btnOk";

@@ -467,8 +467,9 @@ namespace DP_STBL_Editor
                 MergeDataWithTable(new Dictionary<FileInputOutput.MergeType, object> { { FileInputOutput.MergeType.Update, tableData } });
                 EnableSave(false);
                 // RowCount - 1 is -1 when nothing was saved, and the setter rejects a negative
-                // index.
-                this.dgvStbl.FirstDisplayedScrollingRowIndex = this.dgvStbl.RowCount - 1;
+                // index, so an empty grid is not scrolled.
+                if (this.dgvStbl.RowCount > 0)
+                    this.dgvStbl.FirstDisplayedScrollingRowIndex = this.dgvStbl.RowCount - 1;
             }
         }
 
@@ -508,7 +509,8 @@ namespace DP_STBL_Editor
             dgvStbl.Rows.Clear();
             MergeDataWithTable(new Dictionary<FileInputOutput.MergeType, object> { { FileInputOutput.MergeType.Update, tableData } });
             EnableSave(false);
-            this.dgvStbl.FirstDisplayedScrollingRowIndex = this.dgvStbl.RowCount - 1;
+            if (this.dgvStbl.RowCount > 0)
+                this.dgvStbl.FirstDisplayedScrollingRowIndex = this.dgvStbl.RowCount - 1;
         }
 
         private void mnuForumConvert_Click(object sender, EventArgs e)
@@ -537,14 +539,20 @@ namespace DP_STBL_Editor
             result = myForm2.ShowDialog();
 
             if (result != DialogResult.OK)
+            {
+                package.Close();
                 return;
+            }
 
             // The number 570775514 equals 0x220557DA, the type used in the table file names.
             // uint.MaxValue and ulong.MaxValue appear to work as wildcards for group and instance
             // in LoadPackage.
             List<TS4Resource> resourceItems = package.GetResourceItems(570775514, uint.MaxValue, myForm2.SelectedStblResource);
             if (resourceItems.Count < 1)
+            {
+                package.Close();
                 return;
+            }
 
             // The hex text from GetHexStringForUint64 starts with "0x". Dropping two characters
             // leaves the 16 digits that Save As splits into a language and an instance.
