@@ -498,10 +498,10 @@ namespace DP_STBL_Editor
             // digits. The group part of the name follows the high-bit option at save time, not the
             // group of the file that was opened.
             var saveInstanceID = dlg.LanguageID.ToString("X2") + dlg.InstanceID;
-            var useHighBit = Settings.UseHighBit ? "80000000" : "00000000";
+            var group = Settings.UseHighBit ? "80000000" : "00000000";
             // The file is written under a relative name, so it lands in the process's current
             // directory rather than next to the file that was opened.
-            var saveFilename = String.Format("S4_220557DA_{0}_{1}.stbl", useHighBit, saveInstanceID);
+            var saveFilename = String.Format("S4_220557DA_{0}_{1}.stbl", group, saveInstanceID);
             this._filename = saveFilename;
             Dictionary<uint, string> tableData = GetSaveDataFromGridView();
             FileInputOutput.WriteSTBLFile(saveFilename, tableData);
@@ -535,8 +535,8 @@ namespace DP_STBL_Editor
             if (package == null)
                 return;
 
-            ListStblDialog myForm2 = new ListStblDialog { LoadedPackage = package };
-            result = myForm2.ShowDialog();
+            ListStblDialog listDialog = new ListStblDialog { LoadedPackage = package };
+            result = listDialog.ShowDialog();
 
             if (result != DialogResult.OK)
             {
@@ -547,7 +547,7 @@ namespace DP_STBL_Editor
             // The number 570775514 equals 0x220557DA, the type used in the table file names.
             // uint.MaxValue and ulong.MaxValue appear to work as wildcards for group and instance
             // in LoadPackage.
-            List<TS4Resource> resourceItems = package.GetResourceItems(570775514, uint.MaxValue, myForm2.SelectedStblResource);
+            List<TS4Resource> resourceItems = package.GetResourceItems(570775514, uint.MaxValue, listDialog.SelectedStblResource);
             if (resourceItems.Count < 1)
             {
                 package.Close();
@@ -649,9 +649,9 @@ namespace DP_STBL_Editor
                 return;
             // Input that is not valid hex throws here.
             uint instanceId = Convert.ToUInt32(inputForm.InstanceID, 16);
-            Dictionary<uint, string> ap = new Dictionary<uint, string>();
-            ap.Add(instanceId, inputForm.UpdatedText);
-            this.MergeDataWithTable(new Dictionary<FileInputOutput.MergeType, object> { { FileInputOutput.MergeType.Update, ap } });
+            Dictionary<uint, string> insertData = new Dictionary<uint, string>();
+            insertData.Add(instanceId, inputForm.UpdatedText);
+            this.MergeDataWithTable(new Dictionary<FileInputOutput.MergeType, object> { { FileInputOutput.MergeType.Update, insertData } });
             this.ctxMenu.Hide();
             this.EnableSave(true);
         }
@@ -662,13 +662,13 @@ namespace DP_STBL_Editor
                 return;
             var instanceID = Convert.ToUInt32(this.dgvStbl.Rows[this._contextRow].Cells["InstanceID"].Value.ToString(), 16);
             var viewRow = this.dgvStbl.Rows.Cast<DataGridViewRow>().FirstOrDefault(x => (string)x.Cells["InstanceID"].Value == Tools.GetHexStringForUint32(instanceID));
-            var obj = this._stblDetails.Where(s => s.InstanceInt == instanceID).FirstOrDefault();
-            if ((viewRow != null) && (obj != null))
+            var row = this._stblDetails.Where(s => s.InstanceInt == instanceID).FirstOrDefault();
+            if ((viewRow != null) && (row != null))
             {
-                if (obj.DeletedRow)
+                if (row.DeletedRow)
                 {
                     viewRow.Cells["TextString"].Style = new DataGridViewCellStyle();
-                    obj.DeletedRow = false;
+                    row.DeletedRow = false;
                 }
             }
             this._contextRow = -1;
@@ -795,11 +795,11 @@ namespace DP_STBL_Editor
 
         private void TextBox_GotFocus(object sender, EventArgs e)
         {
-            var myBox = (TextBox)sender;
+            var textBox = (TextBox)sender;
             // Selection is deferred until focus handling has finished, otherwise the click that
             // gave the box focus would clear the selection.
-            myBox.BeginInvoke(new Action(myBox.SelectAll));
-            myBox.Tag = true;
+            textBox.BeginInvoke(new Action(textBox.SelectAll));
+            textBox.Tag = true;
         }
 
         private void StblGridViewLeave(object sender, EventArgs e)
@@ -820,10 +820,10 @@ namespace DP_STBL_Editor
             // instance starts at character 21, after "S4_" (3), the type (8), "_" (1), the group
             // (8) and "_" (1). Names shorter than 37 characters, or whose 16 characters there are
             // not hex, fall back to an all-zero instance string.
-            var myFile = Path.GetFileName(fileName);
-            if (myFile.Length < 37 || !ulong.TryParse(myFile.Substring(21, 16), System.Globalization.NumberStyles.AllowHexSpecifier, null, out _))
+            var name = Path.GetFileName(fileName);
+            if (name.Length < 37 || !ulong.TryParse(name.Substring(21, 16), System.Globalization.NumberStyles.AllowHexSpecifier, null, out _))
                 return "0000000000000000";
-            return myFile.Substring(21, 16);
+            return name.Substring(21, 16);
         }
 
         private void dgvStbl_MouseEnter(object sender, EventArgs e)
@@ -847,13 +847,13 @@ namespace DP_STBL_Editor
         /// </summary>
         private void mnuSaveAsAll_Click(object sender, EventArgs e)
         {
-            var useHighBit = Settings.UseHighBit ? "80000000" : "00000000";
+            var group = Settings.UseHighBit ? "80000000" : "00000000";
             var oldInstanceID = this._currentStblInstanceID.Substring(2);
 
             foreach (var row in Settings.GetSimsComboLanguages())
             {
                 var saveInstanceID = row.Key.ToString("X2") + oldInstanceID;
-                var saveFilename = String.Format("S4_220557DA_{0}_{1}.stbl", useHighBit, saveInstanceID);
+                var saveFilename = String.Format("S4_220557DA_{0}_{1}.stbl", group, saveInstanceID);
                 // After the loop, _filename holds the name for the last language, so a later plain
                 // Save writes to that file.
                 this._filename = saveFilename;
