@@ -34,28 +34,28 @@ namespace DP_STBL_Editor
 
         private void btnOpenSTBL_Click(object sender, EventArgs e)
         {
-            OpenFileDialog OpnDlg = new OpenFileDialog();
-            OpnDlg.Filter = LocalizationHelper.GetLocalizeText("FilterStbl");
-            OpnDlg.Title = LocalizationHelper.GetLocalizeText("CompareSbtlCaption");
+            OpenFileDialog opnDlg = new OpenFileDialog();
+            opnDlg.Filter = LocalizationHelper.GetLocalizeText("FilterStbl");
+            opnDlg.Title = LocalizationHelper.GetLocalizeText("CompareSbtlCaption");
 
-            var opnResult = OpnDlg.ShowDialog();
+            var opnResult = opnDlg.ShowDialog();
             if (opnResult != DialogResult.OK)
                 return;
 
-            tbStblFilename.Text = OpnDlg.FileName;
+            tbStblFilename.Text = opnDlg.FileName;
         }
 
         private void btnSaveXml_Click(object sender, EventArgs e)
         {
-            SaveFileDialog OpnDlg = new SaveFileDialog();
-            OpnDlg.Filter = LocalizationHelper.GetLocalizeText("FilterXml");
-            OpnDlg.Title = LocalizationHelper.GetLocalizeText("CompareXmlResultsCaption");
+            SaveFileDialog saveDlg = new SaveFileDialog();
+            saveDlg.Filter = LocalizationHelper.GetLocalizeText("FilterXml");
+            saveDlg.Title = LocalizationHelper.GetLocalizeText("CompareXmlResultsCaption");
 
-            var opnResult = OpnDlg.ShowDialog();
-            if (opnResult != DialogResult.OK)
+            var saveResult = saveDlg.ShowDialog();
+            if (saveResult != DialogResult.OK)
                 return;
 
-            tbXmlFilename.Text = OpnDlg.FileName;
+            tbXmlFilename.Text = saveDlg.FileName;
         }
 
         private void btnOk_Click(object sender, EventArgs e)

@@ -113,14 +113,14 @@ namespace DP_STBL_Editor
             ushort boolAndReserved = 0x0000;
             
             //Data
-            uint headerLength = 0;
+            uint dataLength = 0;
             Dictionary<uint, ushort> stringLengths = new Dictionary<uint, ushort>();
             foreach (KeyValuePair<uint, string> item in saveData)
             {
                 stringLengths.Add(item.Key, (ushort)Encoding.UTF8.GetByteCount(item.Value));
-                // Despite its name, headerLength holds the data length that LoadStblFile compares
-                // against: UTF-8 bytes plus one flag byte per entry.
-                headerLength += stringLengths[item.Key] + 1U;   //+1 = Flag of 0x00
+                // The data length that LoadStblFile compares against: UTF-8 bytes plus one flag
+                // byte per entry.
+                dataLength += stringLengths[item.Key] + 1U;   //+1 = Flag of 0x00
             }
             
             // FileMode.Create truncates an existing file, so a failure partway through leaves a
@@ -134,7 +134,7 @@ namespace DP_STBL_Editor
                 bw.Write(boolAndReserved);              //0x0000
                 bw.Write(boolAndReserved);              //0x0000
                 bw.Write(boolAndReserved);              //0x0000
-                bw.Write(headerLength);
+                bw.Write(dataLength);
                 foreach (KeyValuePair<uint, string> item in saveData)
                 {
                     bw.Write(item.Key);                 //InstanceID of string

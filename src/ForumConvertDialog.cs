@@ -93,32 +93,32 @@ namespace DP_STBL_Editor
 
         private void btnSaveXML_Click(object sender, EventArgs e)
         {
-            SaveFileDialog opnDlg = new SaveFileDialog
+            SaveFileDialog saveDlg = new SaveFileDialog
             {
                 Filter = LocalizationHelper.GetLocalizeText("FilterXml"),
                 Title = LocalizationHelper.GetLocalizeText("ConvertToXmlCaption")
             };
 
-            var opnResult = opnDlg.ShowDialog();
-            if (opnResult != DialogResult.OK)
+            var saveResult = saveDlg.ShowDialog();
+            if (saveResult != DialogResult.OK)
                 return;
 
-            tbSaveXmlFilename.Text = opnDlg.FileName;
+            tbSaveXmlFilename.Text = saveDlg.FileName;
         }
 
         private void btnSaveText_Click(object sender, EventArgs e)
         {
-            SaveFileDialog opnDlg = new SaveFileDialog
+            SaveFileDialog saveDlg = new SaveFileDialog
             {
                 Filter = LocalizationHelper.GetLocalizeText("FilterText"),
                 Title = LocalizationHelper.GetLocalizeText("ConvertToTextCaption")
             };
 
-            var opnResult = opnDlg.ShowDialog();
-            if (opnResult != DialogResult.OK)
+            var saveResult = saveDlg.ShowDialog();
+            if (saveResult != DialogResult.OK)
                 return;
 
-            tbSaveTextFilename.Text = opnDlg.FileName;
+            tbSaveTextFilename.Text = saveDlg.FileName;
         }
 
         private void btnFromXML_Click(object sender, EventArgs e)

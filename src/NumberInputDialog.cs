@@ -85,7 +85,7 @@ namespace DP_STBL_Editor
             }
         }
 
-        private void tbInstanceID_Enter(object sender, EventArgs e)
+        private void tbTextInput_Enter(object sender, EventArgs e)
         {
             tbTextInput.SelectAll();
             // The mouse-up from the click that gave focus would clear the selection. The Tag flag
@@ -93,7 +93,7 @@ namespace DP_STBL_Editor
             tbTextInput.Tag = true;
         }
 
-        private void tbInstanceID_MouseUp(object sender, MouseEventArgs e)
+        private void tbTextInput_MouseUp(object sender, MouseEventArgs e)
         {
             // Only the first left-button mouse-up after entering re-selects. Later clicks place
             // the caret normally.
@@ -158,8 +158,8 @@ namespace DP_STBL_Editor
             tbTextInput.Size = new Size(156, 20);
             tbTextInput.TabIndex = 0;
             tbTextInput.Tag = "false";
-            tbTextInput.Enter += new EventHandler(tbInstanceID_Enter);
-            tbTextInput.MouseUp += new MouseEventHandler(tbInstanceID_MouseUp);
+            tbTextInput.Enter += new EventHandler(tbTextInput_Enter);
+            tbTextInput.MouseUp += new MouseEventHandler(tbTextInput_MouseUp);
             // 
             // NumberInputDialog
             // 

@@ -55,7 +55,7 @@ namespace DP_STBL_Editor
         /// <summary>
         /// Same scheme as the 32-bit version, with 64-bit constants and wraparound modulo 2^64.
         /// </summary>
-        public static string GetFnVForString64(string toHash)
+        public static string GetFnvForString64(string toHash)
         {
             byte[] bytes = Encoding.ASCII.GetBytes(toHash);
             ulong hash = FnvConstants.FnvOffset64;
