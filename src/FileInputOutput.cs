@@ -158,14 +158,13 @@ namespace DP_STBL_Editor
         /// </summary>
         public static void ExportToXML(string fileName, Dictionary<uint, string> exportData)
         {
-            string path = fileName;
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             // Newlines inside attribute values are written as character references. Without this,
             // XML attribute normalisation would turn them into spaces when the file is read back.
             settings.NewLineHandling = NewLineHandling.Entitize;
             
-            using (XmlWriter writer = XmlWriter.Create(path, settings))
+            using (XmlWriter writer = XmlWriter.Create(fileName, settings))
             {
                 writer.WriteStartDocument();
                 writer.WriteStartElement("StblData");
@@ -301,12 +300,11 @@ namespace DP_STBL_Editor
             Dictionary<uint, string> delKeys = currentData.Where(x => !compareData.ContainsKey(x.Key)).ToDictionary(x => x.Key, x => x.Value);
 
             //Create the file to save to the harddrive
-            string path = xmlFilename;
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             settings.NewLineHandling = NewLineHandling.Entitize;
 
-            using (XmlWriter writer = XmlWriter.Create(path, settings))
+            using (XmlWriter writer = XmlWriter.Create(xmlFilename, settings))
             {
                 writer.WriteStartDocument();
                 writer.WriteStartElement("StblData");

@@ -75,7 +75,7 @@ namespace DP_STBL_Editor
                     int languageCode = Convert.ToInt32(resourceInstance.Substring(0, 4), 16);
                     if (!_languageCodeLookup.ContainsKey(languageCode))
                     {
-                        MessageBox.Show(string.Format(string.Format(LocalizationHelper.GetLocalizeText("UnknownLanguageError"), languageCode)));
+                        MessageBox.Show(string.Format(LocalizationHelper.GetLocalizeText("UnknownLanguageError"), languageCode));
                         continue;
                     }
                     string language = _languageCodeLookup[languageCode];

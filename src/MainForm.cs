@@ -185,7 +185,6 @@ namespace DP_STBL_Editor
         private void MergeDataWithExisting(List<uint> deleteData, Dictionary<uint, string> updateData)
         {
             int rowLoop = 0;
-            int deleteCount = 0;
             bool firstHighlightRow = true;
 
 
@@ -211,7 +210,6 @@ namespace DP_STBL_Editor
                     }
                     // The first deleted row found is scrolled into view.
                     viewRow.Cells["TextString"].Style = new DataGridViewCellStyle { BackColor = Color.Red, ForeColor = Color.Black };
-                    deleteCount ++;
                 }
             }
 
@@ -300,19 +298,16 @@ namespace DP_STBL_Editor
             {
                 this.progressBar.Value = rowLoop + 1;
 
-                // The closure reads a fresh local copy instead of rowLoop, which keeps the value
-                // captured for this row.
-                var loop = rowLoop;
                 _stblDetails.Add(new RowDetail
                 {
-                    Index = String.Format("0x{0}", (loop + 1).ToString("X")),
+                    Index = String.Format("0x{0}", (rowLoop + 1).ToString("X")),
                     InstanceID = Tools.GetHexStringForUint32(kv.Key),
                     InstanceInt = kv.Key,
                     TextString = kv.Value,
                     DeletedRow = false
                 });
                 DataGridViewRow viewRow = new DataGridViewRow();
-                viewRow.CreateCells(dgvStbl, String.Format("0x{0}", (loop + 1).ToString("X")), Tools.GetHexStringForUint32(kv.Key), kv.Value);
+                viewRow.CreateCells(dgvStbl, String.Format("0x{0}", (rowLoop + 1).ToString("X")), Tools.GetHexStringForUint32(kv.Key), kv.Value);
                 this.dgvStbl.Rows.Add(viewRow);
                 rowLoop++;
             }
@@ -704,9 +699,8 @@ namespace DP_STBL_Editor
                 return;
             if (e.RowIndex < 0)
                 return;
-            // Column 3 is the Lookup image column, so only a click on the edit icon opens the
-            // editor.
-            if (e.ColumnIndex != 3)
+            // Only a click on the edit icon, in the Lookup image column, opens the editor.
+            if (e.ColumnIndex != this.Lookup.Index)
                 return;
 
             DataGridViewRow selectedRow = this.dgvStbl.CurrentRow;

@@ -18,8 +18,7 @@ namespace DP_STBL_Editor
         /// </summary>
         public static string GetHexStringForUint32(uint number)
         {
-            string twoByte = number.ToString("X8");
-            return $"0x{twoByte}";
+            return $"0x{number:X8}";
         }
 
         /// <summary>
@@ -27,8 +26,7 @@ namespace DP_STBL_Editor
         /// </summary>
         public static string GetHexStringForUint64(ulong number)
         {
-            string twoByte = number.ToString("X16");
-            return $"0x{twoByte}";
+            return $"0x{number:X16}";
         }
 
         /// <summary>
@@ -48,8 +46,7 @@ namespace DP_STBL_Editor
                 hash = hash * FnvConstants.FnvPrime32;
             }
 
-            string hexString =  GetHexStringForUint32(hash);
-            return hexString;
+            return GetHexStringForUint32(hash);
         }
 
         /// <summary>
@@ -66,8 +63,7 @@ namespace DP_STBL_Editor
                 hash = hash * FnvConstants.FnvPrime64;
             }
 
-            string hexString = GetHexStringForUint64(hash);
-            return hexString;
+            return GetHexStringForUint64(hash);
         }
     }
 }
