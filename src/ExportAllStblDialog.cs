@@ -10,7 +10,7 @@ namespace DP_STBL_Editor
         /// These read the text boxes directly; they stay empty until the user picks a value through
         /// the browse buttons.
         /// </summary>
-        public string StblFilename { get => tbStblFilename.Text; }
+        public string PackageFilename { get => tbStblFilename.Text; }
         public string ExportFolder { get => tbStblLocation.Text; }
 
         public ExportAllStblDialog()
@@ -35,8 +35,8 @@ namespace DP_STBL_Editor
 
         /// <summary>
         /// btnOk already carries DialogResult.OK; setting None here keeps the dialog open when
-        /// either path is missing, so the caller only ever receives OK with both StblFilename and
-        /// ExportFolder set.
+        /// either path is missing, so the caller only ever receives OK with both PackageFilename
+        /// and ExportFolder set.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {

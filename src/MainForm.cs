@@ -540,8 +540,7 @@ namespace DP_STBL_Editor
             }
 
             // The number 570775514 equals 0x220557DA, the type used in the table file names.
-            // uint.MaxValue and ulong.MaxValue appear to work as wildcards for group and instance
-            // in LoadPackage.
+            // uint.MaxValue matches any group in GetResourceItems.
             List<TS4Resource> resourceItems = package.GetResourceItems(570775514, uint.MaxValue, listDialog.SelectedStblResource);
             if (resourceItems.Count < 1)
             {
@@ -977,7 +976,7 @@ namespace DP_STBL_Editor
             var dlg = new ExportAllStblDialog();
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
-            TS4Package package = LoadPackage(dlg.StblFilename);
+            TS4Package package = LoadPackage(dlg.PackageFilename);
             if (package == null)
                 return;
             package.CloseOnGet = false;
